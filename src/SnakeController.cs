@@ -1,10 +1,8 @@
 using Adic;
 using Common;
 using Framework.Common;
-using Framework.Enums;
 using Framework.Interfaces;
 using Framework.Managers.Event;
-using Framework.Models;
 using Framework.Views;
 using System;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Framework.Externals;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;

@@ -2,7 +2,6 @@ using Adic;
 using Framework.Interfaces;
 using Framework.Views;
 using GameAnalyticsSDK;
-using Helper.Rx;
 using UnityEngine;
 using UnityEngine.UI;
 

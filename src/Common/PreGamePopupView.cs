@@ -1,10 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Helper.Rx;
-using Framework.Common.Popups;
-using Framework.Externals;
-using DG.Tweening;
-using RSG;
 using Framework.Interfaces;
 
 namespace Common

@@ -102,12 +102,12 @@ namespace Common
          rageEffect.Activate();
       }
 
-      private void SnakeModel_OnEffectStarted(Common.EffectTypes obj)
+      private void SnakeModel_OnEffectStarted(EffectTypes obj)
       {
          rageEffectIsOn = true;
       }
 
-      private void SnakeModel_OnEffectFinished(Common.EffectTypes obj)
+      private void SnakeModel_OnEffectFinished(EffectTypes obj)
       {
          rageEffectIsEnd = true;
       }

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+namespace Common
+{
+   public class Obstacle : MonoBehaviour
+   {
+      public enum ObstacleType
+      {
+         REMOVE_FRAGMENT,
+         KILL_SNAKE,
+         FALL
+      }
+
+      [SerializeField]
+      private ObstacleType obstacleType;
+
+      public ObstacleType GetBonusType()
+      {
+         return obstacleType;
+      }
+
+      public void Use()
+      {
+         gameObject.SetActive(false);
+      }
+   }
+}

@@ -1,0 +1,7 @@
+namespace Framework.Common
+{
+    public interface IUnbreakable
+    {
+        bool Unbreakable { get; set; }
+    }
+}

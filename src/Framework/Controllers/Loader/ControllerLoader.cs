@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Framework.Controllers.Loader
+{
+    public class ControllerLoader : MonoBehaviour
+    {
+    }
+}

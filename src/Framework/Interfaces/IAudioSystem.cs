@@ -1,0 +1,7 @@
+namespace Framework.Interfaces
+{
+    public interface IAudioSystem
+    {
+        void PlayOnce(SoundEnum sound);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Framework.Interfaces
+{
+    public interface IState
+    {
+        void Load();
+
+        void Unload();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Framework.Interfaces
+{
+    public interface IVibrationSystem
+    {
+        bool HasVibrator();
+
+        void Vibrate(long milliseconds);
+    }
+}

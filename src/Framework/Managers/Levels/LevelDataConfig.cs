@@ -1,0 +1,6 @@
+namespace Framework.Managers.Levels
+{
+    public class LevelDataConfig
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Framework.Views
+{
+    public class LoaderView : MonoBehaviour
+    {
+    }
+}
