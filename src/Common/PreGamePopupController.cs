@@ -6,7 +6,7 @@ namespace Common
 {
    /// <summary>
    /// Pre-game popup state. A touch on the popup starts the level through PreGamePopupModel, and
-   /// the popup closes once the model reports it closed.
+   /// the popup closes at the end of the frame in which the model reports it closed.
    /// </summary>
    public class PreGamePopupController : IState, IDisposable, ITick, ITickLate
    {
@@ -37,15 +37,14 @@ namespace Common
          {
             PreGamePopupModel.OnStartGameBtnClicked();
          }
-
-         if (PreGamePopupModel.viewClosed)
-         {
-            Unload();
-         }
       }
 
       public void TickLate()
       {
+         if (PreGamePopupModel.viewClosed)
+         {
+            Unload();
+         }
          PreGamePopupView.MyLateUpdate();
          PreGamePopupModel.MyLateUpdate();
       }
