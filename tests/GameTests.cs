@@ -76,6 +76,9 @@ public class GameTests
     public void APickupAddsItsSegments()
     {
         Assert.Contains("fragments 4 |", Play("fragment 2 15.5 3", "finish 20 15.5").Command("run 0.5"));
+        // A pickup entered in the same frame as a bonus keeps the bonus, whichever comes first.
+        Assert.Contains("fragments 4 | progress 0.76 | popup none | rage on", Play("rage 2 15.5", "fragment 2 15.5 3", "finish 20 15.5").Command("run 0.5"));
+        Assert.Contains("fragments 4 | progress 0.76 | popup none | rage on", Play("fragment 2 15.5 3", "rage 2 15.5", "finish 20 15.5").Command("run 0.5"));
     }
 
     [Fact]
@@ -96,6 +99,10 @@ public class GameTests
         var host = Play("obstacle 2 15.5 REMOVE_FRAGMENT", "obstacle 5 15.5 KILL_SNAKE", "finish 30 15.5");
         Assert.Contains("fragments 2 | progress 0.87 | popup none", host.Command("run 0.4"));
         Assert.Contains("popup loose", host.Command("run 0.4"));
+        // The view can lose its last segment.
+        SnakeView snake = new Level().snake;
+        snake.RemoveFragment();
+        snake.RemoveFragment();
     }
 
     [Fact]

@@ -144,7 +144,7 @@ namespace Common
 
       private void SetupNewSnakeHead() {
 
-         if (fragmentList.Count == 0) {
+         if (fragmentList.Count < 2) {
             return;
          }
          fragmentList[1].rotation = fragmentList[0].rotation;
@@ -244,11 +244,20 @@ namespace Common
             aroundPoint.transform.position = other.transform.position;
          }
          
-         // Every trigger overwrites all three fields, so a collider without a component clears a
-         // value set earlier in the same frame.
-         Bonus = other.gameObject.GetComponent<Bonus>();
-         SnakeFragment = other.gameObject.GetComponent<SnakeFragment>();
-         wallCellEnter = other.gameObject.GetComponent<WallCell>();
+         // A collider without one of these components keeps the value set earlier in the same
+         // frame.
+         Bonus bonus = other.gameObject.GetComponent<Bonus>();
+         if (bonus != null) {
+            Bonus = bonus;
+         }
+         SnakeFragment snakeFragment = other.gameObject.GetComponent<SnakeFragment>();
+         if (snakeFragment != null) {
+            SnakeFragment = snakeFragment;
+         }
+         WallCell wallCell = other.gameObject.GetComponent<WallCell>();
+         if (wallCell != null) {
+            wallCellEnter = wallCell;
+         }
       }
 
       public void Die() {
