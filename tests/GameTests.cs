@@ -76,7 +76,7 @@ public class GameTests
     public void APickupAddsItsSegments()
     {
         Assert.Contains("fragments 4 |", Play("fragment 2 15.5 3", "finish 20 15.5").Command("run 0.5"));
-        // A pickup entered in the same frame as a bonus keeps the bonus, whichever comes first.
+        // A pickup and a bonus entered in the same frame both count, whichever comes first.
         Assert.Contains("fragments 4 | progress 0.76 | popup none | rage on", Play("rage 2 15.5", "fragment 2 15.5 3", "finish 20 15.5").Command("run 0.5"));
         Assert.Contains("fragments 4 | progress 0.76 | popup none | rage on", Play("fragment 2 15.5 3", "rage 2 15.5", "finish 20 15.5").Command("run 0.5"));
     }
