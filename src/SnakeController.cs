@@ -145,16 +145,16 @@ using UnityEngine;
          // each contact is handled in one Tick only.
          if (SnakeView.wallCellEnter != null)
          {
-            SnakeModel.СollisionWithWallBegin(SnakeView.wallCellEnter);
+            SnakeModel.CollisionWithWallBegin(SnakeView.wallCellEnter);
          }
          if (SnakeView.wallCellExit != null)
          {
-            SnakeModel.СollisionWithWallExit(SnakeView.wallCellExit);
+            SnakeModel.CollisionWithWallExit(SnakeView.wallCellExit);
          }
 
          if (SnakeView.Obstacle != null)
          {
-            SnakeModel.СollisionWithObstacle(SnakeView.Obstacle);
+            SnakeModel.CollisionWithObstacle(SnakeView.Obstacle);
          }
 
          if (SnakeView.Bonus != null)

@@ -186,7 +186,7 @@ namespace Common
 
      
 
-      public void СollisionWithWallBegin(WallCell _wallCell) {
+      public void CollisionWithWallBegin(WallCell _wallCell) {
 
         
 
@@ -212,7 +212,7 @@ namespace Common
 
       }
 
-      public void СollisionWithWallExit(WallCell _wallCell)
+      public void CollisionWithWallExit(WallCell _wallCell)
       {
 
          if (Fragments <= 0 && !_wallCell.isDie)
@@ -222,7 +222,7 @@ namespace Common
        
       }
 
-      public void СollisionWithObstacle(Obstacle obstacle) {
+      public void CollisionWithObstacle(Obstacle obstacle) {
 
          Obstacle.ObstacleType type = obstacle.GetBonusType();
 
