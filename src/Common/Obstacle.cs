@@ -14,7 +14,7 @@ namespace Common
       [SerializeField]
       private ObstacleType obstacleType;
 
-      public ObstacleType GetBonusType()
+      public ObstacleType GetObstacleType()
       {
          return obstacleType;
       }

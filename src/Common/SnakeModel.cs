@@ -224,7 +224,7 @@ namespace Common
 
       public void CollisionWithObstacle(Obstacle obstacle) {
 
-         Obstacle.ObstacleType type = obstacle.GetBonusType();
+         Obstacle.ObstacleType type = obstacle.GetObstacleType();
 
          // Unbreakable blocks segment loss and KILL_SNAKE, but FALL always kills.
          if (!unbreakable)
