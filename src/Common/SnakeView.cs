@@ -169,15 +169,11 @@ namespace Common
 
          if (CheckOnDrag()) {
 
-            float rotationAngle = 0;
             // A drag rotates rotationRoot around z by the mouse-X delta, scaled by speed and frame
             // time.
             angle = Input.GetAxis("Mouse X") *  horizontalSpeed * Time.smoothDeltaTime;
-            rotationAngle += angle;
 
-            rotationRoot.rotation = Quaternion.AngleAxis(rotationAngle, new Vector3(0, 0, 1)) * rotationRoot.rotation;
-
-            rotationAngle = 0;
+            rotationRoot.rotation = Quaternion.AngleAxis(angle, new Vector3(0, 0, 1)) * rotationRoot.rotation;
 
             var lastSnakeHeadPosition = snakeHead.position + new Vector3(angle, 0, 0) * Time.smoothDeltaTime;
             // The head shifts sideways by half the step, and only while the predicted x stays
