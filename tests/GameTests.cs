@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job played through the host as the player does it, then the rules the jobs rest on.
+/// Each feature played through the host as the player does it, then the rules the features rest on.
 /// </summary>
 public class GameTests
 {
